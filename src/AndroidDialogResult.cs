@@ -1,0 +1,1 @@
+public enum AndroidDialogResult {YES, NO,RATED,REMIND,DECLINED}

@@ -1,0 +1,2 @@
+// Wrap Events for external Handling
+public delegate void EventHandlerFunction();

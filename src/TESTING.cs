@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Both methods are empty, so attaching this component changes nothing.
+/// </summary>
+public class TESTING : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {}
+	
+	// Update is called once per frame
+	void Update () {}
+}
