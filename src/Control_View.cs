@@ -562,7 +562,7 @@ public class Control_View : MonoBehaviour {
 	}
 	private void BuyNow(int _count){
 		PlaySound (Enums.KeysAudio.buttonBuyItem);
-
+		ManagerMarker.f_GPurchas("ga" + _count);
 	}
 	//кнопки действия магии
 	public void ClickMyBax(){
@@ -582,9 +582,11 @@ public class Control_View : MonoBehaviour {
 
 
 	public void GoToShowSite(){
+		ManagerMarker.f_GShowRateSite();
 	}
 
 	public void ClickBuyAdMob(){
+		ManagerMarker.f_AdMobBuy();
 	}
 
 	public void f_isBuyAdMob(){

@@ -12,6 +12,7 @@ public class ManagerMarker : MonoBehaviour
     void Awake()
     {
         m_contrView = GameObject.FindGameObjectWithTag("controls").GetComponent<Control_View>();
+        f_GPaymnetInit(); //подключаем магазин один раз при запуске
     }
 
 

@@ -134,7 +134,7 @@ public class VkMainController : MonoBehaviour {
             return;
 
         }
-        Apples.text = Db.f_Set_Money(Db.f_Get_Money() + 5000).ToString();
+        Apples.text = Db.f_Set_Money(5000).ToString();
         SendScoreToServer(Db.f_Get_Total());
 
     }
