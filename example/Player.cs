@@ -29,9 +29,10 @@ public static class Player
 		Frame();
 	}
 
+	// The active object of that name first: a button's target may be a hidden panel.
 	public static GameObject Find(string name)
 	{
-		return EngineHost.scene.FirstOrDefault(g => g.name == name);
+		return EngineHost.scene.FirstOrDefault(g => g.name == name) ?? EngineHost.all.FirstOrDefault(g => g.name == name);
 	}
 
 	static void Touch(float x, float y, TouchPhase phase)

@@ -307,6 +307,7 @@ public static class Scene
 		GameObject vkmain = Obj("VkMain", menu, 0, 0, 0, null, false);
 		LoginMotivation motivation = Obj("LoginMotivation", menu).AddComponent<LoginMotivation>();
 		motivation.VkLoginMotivationPanel = Obj("VkLoginMotivationPanel", menu, 0, 0, 0, null, false).AddComponent<ShowPanel>();
+		Text("MotivationText", motivation.VkLoginMotivationPanel.gameObject, "Войди через ВКонтакте");
 		motivation.menutab = menutab;
 		motivation.vkmain = vkmain;
 
@@ -331,6 +332,7 @@ public static class Scene
 		Obj("LogoutButton", vkmain).AddComponent<LogoutButtonController>();
 		GameObject window = Obj("VkLoginWindow", vkmain);
 		window.AddComponent<LoginPanelColse>();
+		Text("LoginWindowText", window, "Вход ВКонтакте");
 		Obj("CancelButton", Obj("WindowPanel", window)).AddComponent<VKLoginWindowCanceButton>();
 
 		GameObject dialog = Obj("FriendInviteDialog", vkmain, 0, 0, 0, null, false);

@@ -264,11 +264,22 @@ namespace UnityEngine
 		}
 		internal bool isActiveAndEnabled { get { return m_enabled && !m_destroyed && gameObject.activeInHierarchy; } }
 
+		// A script's copy starts anew and takes the public (serialized) fields; an engine
+		// component is copied whole.
 		internal override Component Copy()
 		{
-			Behaviour b = (Behaviour)base.Copy();
-			b.m_awoken = b.m_started = b.m_onEnabled = false;
-			return b;
+			if (GetType().Namespace == "UnityEngine")
+			{
+				Behaviour b = (Behaviour)base.Copy();
+				b.m_awoken = b.m_started = b.m_onEnabled = false;
+				return b;
+			}
+			Behaviour s = (Behaviour)Activator.CreateInstance(GetType(), true);
+			for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+					f.SetValue(s, f.GetValue(this));
+			s.m_enabled = m_enabled;
+			return s;
 		}
 	}
 
