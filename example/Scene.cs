@@ -318,6 +318,7 @@ public static class Scene
 		vk.CurrentUserPanel = user;
 		GameObject groups = Obj("GroupsPanel", vkmain, 0, 0, 0, null, false);
 		groups.AddComponent<ShowPanel>();
+		vk.GroupsPanel = groups;
 		VkGroupsLogic gl = groups.AddComponent<VkGroupsLogic>();
 		gl.FruitBtn = Obj("FruitGroupButton", groups);
 		Text("FruitGroupText", gl.FruitBtn, "ВСТУПИТЬ");

@@ -138,6 +138,7 @@ public class Control_View : MonoBehaviour {
 							GAB.f_Track_Session(false);
 							exitApp = true;
 			} else if (m_viewState != Enums.ViewState.none && m_viewState != Enums.ViewState.startGame) {
+							m_controlTutorial.f_HideFruit ();
 							GoToMenu ();
 			}
 		} else if (exitApp) {

@@ -35,6 +35,7 @@ public abstract class GameTest
 		VkMainController.isInitialized = false;
 		VkGroupsLogic.isFruitMember = VkGroupsLogic.isVkGamesMember = false;
 		GAB_Event.m_timeInput = 0;
+		GoogleAnalyticsBase.m_isInit = false;
 		GAB_Timing.m_timeInput = 0;
 	}
 

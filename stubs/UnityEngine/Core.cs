@@ -268,7 +268,7 @@ namespace UnityEngine
 		// component is copied whole.
 		internal override Component Copy()
 		{
-			if (GetType().Namespace == "UnityEngine")
+			if (!(this is MonoBehaviour))
 			{
 				Behaviour b = (Behaviour)base.Copy();
 				b.m_awoken = b.m_started = b.m_onEnabled = false;

@@ -51,7 +51,11 @@ namespace UnityEngine
 
 		public static void Unload()
 		{
-			foreach (GameObject go in s_scene) go.m_destroyed = true;
+			foreach (GameObject go in s_scene)
+			{
+				go.m_destroyed = true;
+				foreach (Component c in go.m_components) c.m_destroyed = true;
+			}
 			s_scene.Clear();
 			s_destroys.Clear();
 			s_coroutines.Clear();
