@@ -60,6 +60,7 @@ public abstract class GameTest
 	protected static string Sprite(string name) { return Get<tk2dSprite>(name).spriteName; }
 	protected static db_fun Db { get { return Get<db_fun>("Controls"); } }
 	protected static MyKeys Keys { get { return Get<MyKeys>("Controls"); } }
+	protected static bool Shown(string name) { return EngineHost.scene.Any(g => g.name == name); }
 	protected static bool Logged(string line) { return EngineHost.log.Any(l => l.Contains(line)); }
 
 	// Presses a button that fades, and waits for the fade to end.

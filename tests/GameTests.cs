@@ -16,7 +16,6 @@ public abstract class PlayTest : GameTest
 	}
 
 	protected static IEnumerable<GameObject> Tagged(string tag) { return EngineHost.scene.Where(g => g.tag == tag); }
-	protected static bool Shown(string name) { return EngineHost.scene.Any(g => g.name == name); }
 
 	// The screens shown: the menu's tab, shop, tutorial or buy-apples panel, the game, its finish screen.
 	protected static string Screens

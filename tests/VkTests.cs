@@ -14,7 +14,6 @@ public class VkTests : GameTest
 		Start();
 	}
 
-	static bool Shown(string name) { return EngineHost.scene.Any(g => g.name == name); }
 	static bool SignedIn { get { return VkApi.VkApiInstance.IsUserLoggedIn; } }
 	static InviteLogic[] Cards() { return EngineHost.scene.Select(g => g.GetComponent<InviteLogic>()).Where(c => c != null).OrderBy(c => c.CardNumber).ToArray(); }
 

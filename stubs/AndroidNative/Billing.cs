@@ -8,7 +8,7 @@ public class GooglePurchaseTemplate
     public string orderId;
 }
 
-// What the store answers to a purchase or a consume.
+// What the store answers to a purchase.
 public class BillingResult
 {
     public bool isSuccess;
@@ -30,9 +30,7 @@ public class AndroidInventory
 
 public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManager>
 {
-    public const string ON_BILLING_SETUP_FINISHED = "on_billing_setup_finished";
     public const string ON_PRODUCT_PURCHASED = "on_product_purchased";
-    public const string ON_PRODUCT_CONSUMED = "on_product_consumed";
 
     // Only a test sets this: then purchases are answered paid.
     public static bool answerPaid = false;
@@ -45,7 +43,6 @@ public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManage
     {
         isConnected = true;
         Debug.Log("Billing: connected");
-        dispatch(ON_BILLING_SETUP_FINISHED, new BillingResult { isSuccess = true });
     }
 
     public void purchase(string sku)
@@ -65,7 +62,6 @@ public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManage
     {
         bool owned = isConnected && inventory.Remove(sku);
         Debug.Log("Billing: consume " + sku + (owned ? " done" : " failed, not owned"));
-        dispatch(ON_PRODUCT_CONSUMED, new BillingResult { isSuccess = owned, purchase = new GooglePurchaseTemplate { SKU = sku, orderId = "" } });
     }
 }
 
