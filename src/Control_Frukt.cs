@@ -489,6 +489,7 @@ public class Control_Frukt : MonoBehaviour
 
             if (m_timeBonus - m_timeTemp < 1 && m_typeBaxFruit == Enums.TypeBaxFruits.standar)//проверяем бонус "Комбо".
             {
+                m_timeBonus = m_timeTemp;//окно "Комбо" отсчитываем от последнего разрезания.
                 m_totalBonus = m_totalBonus + 1;
                 m_contrUpwardText.f_showText("Combo " + m_totalBonus, GetComboColor(m_totalBonus));
             }

@@ -25,6 +25,9 @@ public class RulesTests : PlayTest
 		GameObject fruit = CutNext();
 		Assert.Equal(22, Score);
 		Assert.Contains(Upward, t => t.text == "+ 1" && SameRgb(t.color, fruit.GetComponent<FruitData>().m_colorTotal));
+		// The window runs from the previous slice: gaps of 0.6 s keep the combo past 1 s in all.
+		for (int i = 0; i < 2; i++) { Player.Wait(0.6f); CutNext(); }
+		Assert.Equal(27, Score);
 	}
 
 	[Fact]
