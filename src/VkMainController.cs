@@ -18,6 +18,8 @@ public class VkMainController : MonoBehaviour {
     private readonly string executeParams = "var needbonus=API.storage.get({\"key\":\"needbonus\"});var myinfo = API.users.get({\"fields\":\"photo_200\"})[0];return {\"myinfo\": myinfo,\"needbonus\":needbonus};";
     private bool finishedUpdatingAchivements = true;
     private string needbonus = "1";
+    private Action<int> onNewRecord;
+    private Action onNavigatedToMenu;
     public void OnlineChieck() {
 
         if (VkApi.VkApiInstance.IsUserLoggedIn)
@@ -50,12 +52,12 @@ public class VkMainController : MonoBehaviour {
             Repost.SetActive(true);
         }
 
-        Control_Frukt.NewRecord += i =>
+        Control_Frukt.NewRecord += onNewRecord = i =>
         {
             Debug.Log("New Record " + i);
             SendScoreToServer(i);
         };
-        NavigatedtoMenuEvent.NavigatedToMenu += () =>
+        NavigatedtoMenuEvent.NavigatedToMenu += onNavigatedToMenu = () =>
         {
             if (GroupsPanel.activeSelf)
             {
@@ -75,6 +77,11 @@ public class VkMainController : MonoBehaviour {
         };
         OnlineChieck();
         CurrentUserPanel.SetActive(true);
+    }
+
+    void OnDestroy() {
+        Control_Frukt.NewRecord -= onNewRecord;
+        NavigatedtoMenuEvent.NavigatedToMenu -= onNavigatedToMenu;
     }
 
 

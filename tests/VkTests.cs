@@ -97,6 +97,20 @@ public class VkTests : GameTest
 		Assert.Equal(500, Db.f_Get_Total());
 		Assert.Equal("500", Text("VkScore"));
 		Assert.Empty(EngineHost.errors);
+
+		// The scene loaded again: only the new controller hears a new record or the way back to the menu.
+		Player.Press("GroupsPanel", "Show");
+		PlayerPrefs.SetInt("total", 0);
+		PlayerPrefs.SetInt("bax", 1);
+		ScoreServer.scores.Clear();
+		Start();
+		EngineHost.log.Clear();
+		Go("GoToStart");
+		Player.Wait(3);
+		Player.Press("Controls", "ClickMyBax");
+		Player.Back();
+		Assert.Single(EngineHost.log, l => l.StartsWith("New Record"));
+		Assert.Empty(EngineHost.errors);
 	}
 
 	[Fact]

@@ -51,6 +51,8 @@ namespace UnityEngine
 
 		public static void Unload()
 		{
+			foreach (GameObject go in s_scene.ToArray())
+				foreach (Component c in go.m_components.ToArray()) Destroying(c);
 			foreach (GameObject go in s_scene)
 			{
 				go.m_destroyed = true;
@@ -166,6 +168,7 @@ namespace UnityEngine
 			if (go != null)
 			{
 				foreach (Transform child in go.transform.m_children.ToArray()) DestroyNow(child.gameObject);
+				foreach (Component comp in go.m_components.ToArray()) Destroying(comp);
 				foreach (Component comp in go.m_components) comp.m_destroyed = true;
 				s_coroutines.RemoveAll(r => r.owner.gameObject == go);
 				if (go.transform.m_parent != null) go.transform.m_parent.m_children.Remove(go.transform);
@@ -173,10 +176,18 @@ namespace UnityEngine
 			}
 			else if (c != null)
 			{
+				Destroying(c);
 				c.gameObject.m_components.Remove(c);
 				s_coroutines.RemoveAll(r => r.owner == c);
 			}
 			obj.m_destroyed = true;
+		}
+
+		// A behaviour that has woken gets OnDestroy as it goes.
+		static void Destroying(Component c)
+		{
+			Behaviour b = c as Behaviour;
+			if (b != null && b.m_awoken && !b.m_destroyed) Call(b, "OnDestroy");
 		}
 
 		// Runs a coroutine to its next yield and decides when it resumes.
