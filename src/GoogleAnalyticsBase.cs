@@ -58,7 +58,7 @@ public static class GoogleAnalyticsBase
 			m_deviceID = Secure.CallStatic<string>("getString", ContentResolver, "android_id") ;
 			//===========================
 			// создать уникальный идентификатор устройства
-			if (m_deviceID.Length == 0) {							
+			if (string.IsNullOrEmpty(m_deviceID)) {							
 				if (!PlayerPrefs.HasKey (key_ID_PLAYER_ANALITICKS)) {
 					string _randomID = (Time.time * 1000).ToString() + new System.Random().Next();
 					m_deviceID = "rnd."+_randomID.GetHashCode().ToString();
@@ -101,6 +101,8 @@ public static class GoogleAnalyticsBase
 	public static void f_Track_Session(bool _session){
 		WWWForm _params = new WWWForm ();
 		AddDefaultFields(ref _params);
+		_params.AddField("t"     , "appview");      			 //t
+		_params.AddField("cd"    , m_appname + "." + GAB.AppScreens.Default);    //cd
 		if (_session) {
 			_params.AddField("sc"		   , "start");	//sc	֊ управления сессией
 		}else{
@@ -200,7 +202,7 @@ public static class GoogleAnalyticsBase
 		WWWForm _params = new WWWForm ();
 		AddDefaultFields(ref _params);
 
-		_params.AddField("t", "transaction");  		//t		֊ тип хита						transaction
+		_params.AddField("t", "item");  		//t		֊ тип хита						item
 		_params.AddField("ti", _transactionId);       	//ti	֊ идентификатор транзакции		
 		_params.AddField("in", _name);     				//in	֊ название товара				?
 		_params.AddField("ic", _sku);       				//ic	֊ код						?

@@ -22,7 +22,7 @@ public class PartsTests : GameTest
 			new GAB_Item("7", "Apples", "ga1", "Buy", "1.0", "1", "USD")));
 		List<Dictionary<string, string>> h = AnalyticsServer.hits;
 		Assert.Equal("end", h[0]["sc"]);
-		Assert.Equal(new[] { "appview", "appview", "event", "timing", "transaction" }, h.Skip(1).Take(5).Select(x => x["t"]));
+		Assert.Equal(new[] { "appview", "appview", "event", "timing", "transaction", "item" }, h.Skip(1).Take(6).Select(x => x["t"]));
 		Assert.Equal("cut.Default", h[1]["cd"]);
 		Assert.Equal("cut.Shop", h[2]["cd"]);
 		Assert.Equal(new[] { "Buy", "ga1", "order", "5" }, new[] { "ec", "ea", "el", "ev" }.Select(k => h[3][k]));
