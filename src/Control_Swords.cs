@@ -46,16 +46,16 @@ public class Control_Swords : MonoBehaviour
     {
         if (Input.touches.Length > 0)
         {
-            // Touch index 0 moves the first blade and index 1 the second; when a finger lifts,
-            // indices shift, so a blade can jump to the other finger.
+            // Finger 0 moves the first blade and finger 1 the second; a finger keeps its id while
+            // the other lifts, so each blade stays with its finger.
             for (int i = 0; i < Input.touchCount; i++)
             {
-                if (i == 0)
+                if (Input.GetTouch(i).fingerId == 0)
                 {
                     DataTouch(m_bladeSelected1, Input.GetTouch(i));
 
                 }
-                else if (i == 1)
+                else if (Input.GetTouch(i).fingerId == 1)
                 {
                     DataTouch(m_bladeSelected2, Input.GetTouch(i));
 
