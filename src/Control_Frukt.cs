@@ -229,11 +229,11 @@ public class Control_Frukt : MonoBehaviour
 
         // Set when f_Set_Total returns above 0, which the finish screen receives as the new-record
         // flag.
-        bool flag = false;
+        bool isRecord = false;
         //проверка на рекорд
         if (m_dbFun.f_Set_Total(m_total) > 0)
         {
-            flag = true;
+            isRecord = true;
             
             if (NewRecord != null)
                 NewRecord(m_total);
@@ -243,7 +243,7 @@ public class Control_Frukt : MonoBehaviour
         m_dbFun.f_Set_Money((int)Math.Round((double)m_total / 10));
 
         //экран финиша.
-        m_bgFinish.f_FinishShow(m_total, flag);
+        m_bgFinish.f_FinishShow(m_total, isRecord);
         
 
         // Ad cadence: interstitial after round 2; after round 5 a rewarded video if loaded, else

@@ -35,7 +35,7 @@ public class Control_UpwardText : MonoBehaviour {
 	/// Texts are expected to call this when they vanish so depth restarts near -8; the count never
 	/// goes below zero.
 	/// </summary>
-	public void f_munisOneText(){
+	public void f_minusOneText(){
 		if (m_countText > 0) {
 			m_countText-=1;
 		}

@@ -91,7 +91,7 @@ public class Control_View : MonoBehaviour {
 	/// Static, so the ad call in Update is guarded across every instance and scene load for the
 	/// whole app run, not just this object.
 	/// </summary>
-	private static int exx = 0;
+	private static int exitFrames = 0;
 
 
 
@@ -143,11 +143,11 @@ public class Control_View : MonoBehaviour {
 			}
 		} else if (exitApp) {
 			//показываем рекламу и после timeExit секунд выходим
-			if (exx == 0) {
-				// exx makes the ad show only on the first frame of the quit sequence.
+			if (exitFrames == 0) {
+				// exitFrames makes the ad show only on the first frame of the quit sequence.
 				Appodeal.show(1);
 			}
-			exx++;
+			exitFrames++;
 			timeExit -= Time.deltaTime;
 			// timeExit starts at 1.3, so the app quits about 1.3 seconds after Back.
 			if (timeExit < 0f) {

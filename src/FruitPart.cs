@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class FruitPart : MonoBehaviour 
 {
-	private bool _flag;
+	private bool m_isCut;
 	private Vector3 m_startPos;
 	private Transform m_trans;
 	//==============================
@@ -18,7 +18,7 @@ public class FruitPart : MonoBehaviour
 	//==============================
 	void FixedUpdate() 
 	{
-		if(_flag)
+		if(m_isCut)
 		{
 			// About 0.55 units per second along forward, so the two halves drift apart.
 			m_trans.localPosition += m_trans.forward*Time.deltaTime*0.55f;
@@ -28,13 +28,13 @@ public class FruitPart : MonoBehaviour
 	//Включить режим
 	public void f_CheckFruit()
 	{
-		_flag = true;
+		m_isCut = true;
 	}
 	//==============================
 	//Обнулить фрукт
 	public void f_SetStartPos()
 	{
-		_flag = false;
+		m_isCut = false;
 		m_trans.localPosition = m_startPos;			
 	}
 	//==============================

@@ -27,12 +27,12 @@ public class GAB_Timing
 
 	
 	//Какая категория, Наименование события, время и лейбл
-	public GAB_Timing(Category _category, string _userTimingVarName, float _timeInMS, string _timingLabel){
+	public GAB_Timing(Category _category, string _userTimingVarName, float _valueTime, string _timingLabel){
 		m_category = _category.ToString ();
 		m_userTimingVarName = _userTimingVarName;
-		// Despite its name, _timeInMS is in seconds: 10.25 after a previous 10.0 gives 250 ms.
-		m_timeInMS = (int)((_timeInMS-m_timeInput)*1000);
+		// _valueTime is in seconds: 10.25 after a previous 10.0 gives 250 ms.
+		m_timeInMS = (int)((_valueTime-m_timeInput)*1000);
 		m_timingLabel = _timingLabel;
-		m_timeInput = _timeInMS;
+		m_timeInput = _valueTime;
 	}
 }

@@ -22,9 +22,8 @@ public class SplatFluid : MonoBehaviour
         if (!big)
         {
             startTime = Random.Range(0.5f, 1f);
-            // This local value only sets the start width; the field speed gets its own roll below.
-            float speed = Random.Range(0.007f, 0.017f);
-            trailRenderer.startWidth = speed * size;
+            float startWidth = Random.Range(0.007f, 0.017f);
+            trailRenderer.startWidth = startWidth * size;
             trailRenderer.endWidth = 0.004f * size;
             // Integer Range excludes the maximum, so trails last 8 to 11 whole seconds.
             trailRenderer.time = Random.Range(8, 12);

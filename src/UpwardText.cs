@@ -29,7 +29,7 @@ public class UpwardText : MonoBehaviour {
 			m_textMesh.color = new Color (m_textMesh.color.r, m_textMesh.color.g, m_textMesh.color.b, m_textMesh.color.a - 0.03f);
 		}
 		else{
-			m_control.f_munisOneText();
+			m_control.f_minusOneText();
 			Destroy(gameObject);
 
 		}

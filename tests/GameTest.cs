@@ -31,7 +31,7 @@ public abstract class GameTest
 		SetStatic(typeof(Control_Frukt), "NewRecord", null);
 		SetStatic(typeof(NavigatedtoMenuEvent), "NavigatedToMenu", null);
 		SetStatic(typeof(Control_Frukt), "round_s", 0);
-		SetStatic(typeof(Control_View), "exx", 0);
+		SetStatic(typeof(Control_View), "exitFrames", 0);
 		VkMainController.isInitialized = false;
 		VkGroupsLogic.isFruitMember = VkGroupsLogic.isVkGamesMember = false;
 		GAB_Event.m_timeInput = 0;
