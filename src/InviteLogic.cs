@@ -94,7 +94,7 @@ public class InviteLogic : FriendManager
         }
         else
         {
-            GlobalErrorHandler.Instance.Notification.Notity(r.response);
+            GlobalErrorHandler.Instance.Notification.Notify(r.response);
         }
     }
 

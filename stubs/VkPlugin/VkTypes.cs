@@ -138,7 +138,7 @@ namespace com.playGenesis.VkUnityPlugin
                 Debug.Log("VK error " + request.error.error_code + ": " + request.error.error_msg);
         }
 
-        public void Notity(string text)
+        public void Notify(string text)
         {
             Debug.Log("VK: " + text);
         }
