@@ -220,7 +220,7 @@ public static class GoogleAnalyticsBase
 	//================================================
 	// Делаем запрос
 	private static void MakeRequest(WWWForm _params){
-		WWW www = new WWW(m_googleURL, _params);
+		new WWW(m_googleURL, _params);
 	}
 	//================================================
 	// Возможные ошибки
