@@ -69,8 +69,8 @@ public class Control_View : MonoBehaviour {
 	private ItemsObj m_itemsObj;
 	//class UpwardText
 	private  Control_UpwardText m_controlUpwardText;
-	//class Control_Frutz
-	private Control_Frukt m_controlFrutz;
+	//class Control_Frukt
+	private Control_Frukt m_controlFrukt;
 	//class Control_Audio
 	private Control_Audio m_controlAudio;
 	//class Control_Tutorial
@@ -102,7 +102,7 @@ public class Control_View : MonoBehaviour {
 	void Awake(){
 		//получаем все ссылки нужных скриптов
 		m_controlUpwardText = GameObject.FindGameObjectWithTag("controls").GetComponent<Control_UpwardText>();
-		m_controlFrutz = GameObject.FindGameObjectWithTag("controls").GetComponent<Control_Frukt>();
+		m_controlFrukt = GameObject.FindGameObjectWithTag("controls").GetComponent<Control_Frukt>();
 		m_controlAudio = GameObject.FindGameObjectWithTag("controlAudio").GetComponent<Control_Audio>();
 		m_controlTutorial = GameObject.FindGameObjectWithTag("controls").GetComponent<Control_Tutorial>();
 		m_itemsObj = GameObject.FindGameObjectWithTag("itemsObj").GetComponent<ItemsObj>();
@@ -275,7 +275,7 @@ public class Control_View : MonoBehaviour {
 		obj_menu.SetActive(false);
 		backGraudMenu.gameObject.SetActive(false);
 		obj_game.SetActive(true);
-		m_controlFrutz.f_gameStart();
+		m_controlFrukt.f_gameStart();
 		PlaySound (Enums.KeysAudio.buttonClick);
 		PlayMusic (Enums.KeysAudio.musicBoy);
 		// Stop by name matches the string used in StartCoroutine.
@@ -569,14 +569,14 @@ public class Control_View : MonoBehaviour {
 	public void ClickMyBax(){
 		// Magic can only be used in a running game with at least one charge.
 		if (m_dbFun.f_Get_KeyValue (m_dbFun.m_keys.k_bax) > 0 && m_viewState == Enums.ViewState.startGame ) {
-			m_controlFrutz.f_BaxAllFruits(Enums.TypeBaxFruits.skill);
+			m_controlFrukt.f_BaxAllFruits(Enums.TypeBaxFruits.skill);
 			m_contrMyMagic.f_CheckStatusMyMagic(m_dbFun.m_keys.k_bax,-1);
 		}
 	}
 	public void ClickMyTime(){
 		// A charge is used only when f_timeWarp returns true; it is evaluated last, so it runs
 		// only if the other checks pass.
-		if (m_dbFun.f_Get_KeyValue (m_dbFun.m_keys.k_time) > 0 && m_viewState == Enums.ViewState.startGame  && m_controlFrutz.f_timeWarp() ) {
+		if (m_dbFun.f_Get_KeyValue (m_dbFun.m_keys.k_time) > 0 && m_viewState == Enums.ViewState.startGame  && m_controlFrukt.f_timeWarp() ) {
 			m_contrMyMagic.f_CheckStatusMyMagic(m_dbFun.m_keys.k_time,-1);
 		}
 	}

@@ -14,14 +14,14 @@ public class ShakeCamera : MonoBehaviour {
 	/// Levels 1 to 3 give growing amplitudes; any other value, including zero, gets the largest.
 	/// Duration is always 0.05 s.
 	/// </summary>
-	private float[] GetShakeParameters(int _idFruit){
+	private float[] GetShakeParameters(int _levelFruitForSound){
 		
-		if (_idFruit == 1) {
+		if (_levelFruitForSound == 1) {
 			return new float[]{0.05f, 0.005f};
-		} else if(_idFruit == 2){
+		} else if(_levelFruitForSound == 2){
 			return new float[]{0.05f, 0.008f};
 		}
-		else if(_idFruit == 3){
+		else if(_levelFruitForSound == 3){
 			return new float[]{0.05f, 0.011f};
 		}
 		else return new float[]{0.05f, 0.015f};

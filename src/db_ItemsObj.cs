@@ -88,12 +88,12 @@ public class ItemsObj : MonoBehaviour
 		// Refresh path: reads the saved status and turns it into an icon without selecting
 		// anything.
 		if (!_flag) {
-			int _score = m_dbFun.f_CheckSkin (_key);
+			int _status = m_dbFun.f_CheckSkin (_key);
 			foreach (DataSkin d in m_dataSkin) {
 				if (d.m_keyID == _key) {
-					if(_score==-1){
+					if(_status==-1){
 						return(d.m_iconClose);
-					}else if(_score == 0){
+					}else if(_status == 0){
 						return(d.m_iconOpen);
 					}else{
 						m_dbFun.f_SetSelectSkin(_key,0);
@@ -150,12 +150,12 @@ public class ItemsObj : MonoBehaviour
 		if (!_flag) {
 			// Sword status is read and written through the same skin calls on db_fun, so sword and
 			// skin keys share one store.
-			int _score = m_dbFun.f_CheckSkin (_key);
+			int _status = m_dbFun.f_CheckSkin (_key);
 			foreach (DataSwords d in m_dataSwords) {
 				if (d.m_keyID == _key) {
-					if(_score==-1){
+					if(_status==-1){
 						return(d.m_iconClose);
-					}else if(_score == 0){
+					}else if(_status == 0){
 						return(d.m_iconOpen);
 					}else{
 						m_dbFun.f_SetSelectSkin(_key,0);
