@@ -113,7 +113,7 @@ public class Control_Frukt : MonoBehaviour
     /// </summary>
     private static int round_s = 0;
 
-    private const int AdInterstitial = 1;
+    public const int AdInterstitial = 1;
     private const int AdRewardedVideo = 128;
 
     #region громоздкое управление элементами сцен.

@@ -145,7 +145,7 @@ public class Control_View : MonoBehaviour {
 			//показываем рекламу и после timeExit секунд выходим
 			if (exitFrames == 0) {
 				// exitFrames makes the ad show only on the first frame of the quit sequence.
-				Appodeal.show(1);
+				Appodeal.show(Control_Frukt.AdInterstitial);
 			}
 			exitFrames++;
 			timeExit -= Time.deltaTime;
